@@ -10,6 +10,7 @@ long meeting = calendar.add("Weekly meeting", "Room 3", "Plan the week", today +
 long call = calendar.add("Call the supplier", "Office", "Prices", today + " 08:00", today + " 08:30", "", "0", "u1", "0");
 Console.WriteLine("Added entries " + meeting + " (reminder 15 minutes ahead) and " + call + " (no reminder)");
 Print("Planned entries up to today", calendar.findStatus("1", "u1"));
+Print("Today's entries, newest first", calendar.findByDay(today, "u1"));
 calendar.update("Weekly meeting", "Room 5", "Plan the week", today + " 09:30", today + " 10:30", "15", "1", "u1", "0", "1", meeting.ToString(), meeting.ToString());
 Print("Planned entries after the change", calendar.findStatus("1", "u1"));
 DataTable messages = new DataTable();

@@ -44,10 +44,27 @@ public class CalendarTests
         Assert.Equal(new[] { "Meeting|Room 3|1|u1|2" }, Lines(Rows("SELECT * FROM Project_Calender WHERE ID = " + id), "Topic", "Address", "IsWake", "SendUserID", "Status"));
         Assert.Equal(new[] { "1 2026-12-01 08:45", "2 2026-12-01 09:45" }, Reminders(id));
         Assert.Equal(new[] { "u1|Meeting", "u1|Meeting" }, Lines(Rows("SELECT * FROM System_TimeMessage"), "ReceiveUserID", "Title"));
+        Assert.All(Lines(Rows("SELECT * FROM System_TimeMessage"), "Url"), url => Assert.EndsWith("CalenderID=" + id + "')", url));
 
         long plain = calendar.add("Call", "Office", "Prices", "2026-12-01 11:00", "2026-12-01 11:30", "15", "0", "u1", "0");
         Assert.Equal(new[] { "Call|0|" }, Lines(Rows("SELECT * FROM Project_Calender WHERE ID = " + plain), "Topic", "IsWake", "Status"));
         Assert.Empty(Reminders(plain));
+    }
+
+    [Fact]
+    public void FindByDayListsTheUsersLatestSevenNewestFirst()
+    {
+        for (int hour = 8; hour < 16; hour++)
+        {
+            calendar.add("At " + hour, "", "", "2026-12-01 " + hour.ToString("00") + ":15", "2026-12-01 18:00", "", "0", "u1", "0");
+        }
+        calendar.add("Next day", "", "", "2026-12-02 08:00", "2026-12-02 09:00", "", "0", "u1", "0");
+        calendar.add("Not mine", "", "", "2026-12-01 20:00", "2026-12-01 21:00", "", "0", "u2", "0");
+
+        String[] day = Enumerable.Range(9, 7).Reverse().Select(hour => "At " + hour + "|" + hour.ToString("00") + ":15").ToArray();
+        Assert.Equal(day, Lines(calendar.findByDay("2026-12-01", "u1"), "Topic", "Start"));
+        String[] latest = new[] { "Next day" }.Concat(Enumerable.Range(10, 6).Reverse().Select(hour => "At " + hour)).ToArray();
+        Assert.Equal(latest, Lines(calendar.findByDay("", "u1"), "Topic"));
     }
 
     [Fact]
