@@ -38,8 +38,12 @@ namespace COSystemLib
             connection.CreateFunction<String, String, int>("DateDiff", (from, to) => (Date(to).Date - Date(from).Date).Days);
             connection.CreateFunction<int, String, int, String>("Convert", (length, value, style) =>
             {
+                if (value == null)
+                {
+                    return null;
+                }
                 String text = Date(value).ToString(style == 108 ? "HH:mm:ss" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
-                return value == null ? null : text.Substring(0, Math.Min(length, text.Length));
+                return text.Substring(0, Math.Min(length, text.Length));
             });
             Command(connection, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Schema.sql")), null).ExecuteNonQuery();
             return connection;
