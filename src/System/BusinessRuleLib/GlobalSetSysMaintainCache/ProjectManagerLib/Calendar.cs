@@ -17,11 +17,11 @@ namespace ProjectManagerLib
         /// <returns></returns>
         public DataTable findByDay(String date, String userId)
         {
-            String sql = StringDecoder.Decode("IABTAEUATABFAEMAVAAgAFQAbwBwACAANwAgACoALABDAG8AbgB2AGUAcgB0ACgAYwBoAGEAcgAoADUAKQAsAEIAZQBnAGkAbgBEAGEAdABlACwAMQAwADgAKQAgAEEAcwAgAFMAdABhAHIAdAAgAEYAUgBPAE0AIAA=") + TableName + StringDecoder.Decode("IABXAEgARQBSAEUAIAAxACAAPQAgADEA");
+            String sql = StringDecoder.Decode("IABTAEUATABFAEMAVAAgAFQAbwBwACAANwAgACoALABDAG8AbgB2AGUAcgB0ACgAYwBoAGEAcgAoADUAKQAsAEIAZQBnAGkAbgBEAGEAdABlACwAMQAwADgAKQAgAEEAcwAgAFMAdABhAHIAdAAgAEYAUgBPAE0AIAA=") + TableName;
             if ((date != null) && (!date.Equals("")))
             {
-                sql += StringDecoder.Decode("IABBAE4ARAAgAEIAZQBnAGkAbgBEAGEAdABlACAAPgA9ACAAJwA=") + date.Replace("'", "''") + StringDecoder.Decode("IAAwADAAOgAwADAAOgAwADAAJwA=");
-                sql += StringDecoder.Decode("IABBAE4ARAAgAEIAZQBnAGkAbgBEAGEAdABlACAAPAA9ACAAJwA=") + date.Replace("'", "''") + StringDecoder.Decode("IAAyADMAOgA1ADkAOgA1ADkAJwA=");
+                sql += StringDecoder.Decode("IABXAEgARQBSAEUAIABCAGUAZwBpAG4ARABhAHQAZQAgAD4APQAgACcA") + date.Replace("'", "''") + StringDecoder.Decode("IAAwADAAOgAwADAAOgAwADAAJwA=");
+                sql += StringDecoder.Decode("IABBAE4ARAAgAEIAZQBnAGkAbgBEAGEAdABlACAAPAA9ACAAJwA=") + date.Replace("'", "''") + StringDecoder.Decode("");
             }
             if ((userId != null) && (!userId.Equals("")))
             {
@@ -74,7 +74,7 @@ namespace ProjectManagerLib
                     Implementation = beginDates.ToString();
                 }
 
-                String url = StringDecoder.Decode("agBhAHYAYQBzAGMAcgBpAHAAdAA6AHcAaQBuAGQAbwB3AC4AbwBwAGUAbgAoACcALgAuAC8ATwBmAGYAaQBjAGUATQBhAG4AYQBnAGUAbQBlAG4AdAAvAFAAcgBvAGoAZQBjAHQATQBhAG4AYQBnAGUAcgAvAEMAYQBsAGUAbgBkAGEAcgBWAGkAZQB3AEUAdgBlAG4AdABzAC4AYQBzAHAAeAA/AEMAYQBsAGUAbgBkAGUAcgBJAEQAPQA=") + Id + StringDecoder.Decode("JwApAA==");
+                String url = StringDecoder.Decode("agBhAHYAYQBzAGMAcgBpAHAAdAA6AHcAaQBuAGQAbwB3AC4AbwBwAGUAbgAoACcALgAuAC8ATwBmAGYAaQBjAGUATQBhAG4AYQBnAGUAbQBlAG4AdAAvAFAAcgBvAGoAZQBjAHQATQBhAG4AYQBnAGUAcgAvAEMAYQBsAGUAbgBkAGEAcgBWAGkAZQB3AEUAdgBlAG4AdABzAC4AYQBzAHAAeAA/AEMAYQBsAGUAbgBkAGUAcgBJAEQAPQA=") + Id + StringDecoder.Decode("");
                 message.add(userId, null, topic, url, StringDecoder.Decode("MQA="), Id.ToString(), Implementation, beginDate, StringDecoder.Decode("EWKEduVl118tTvttoFKEduVdXE/QY5KRAf8="));
 
                 //结束
@@ -109,7 +109,7 @@ namespace ProjectManagerLib
                     beginDates = beginDates.AddMinutes(-PublicFuction.CStrToInt(toTime));
                     Implementation = beginDates.ToString();
                 }
-                String url = StringDecoder.Decode("agBhAHYAYQBzAGMAcgBpAHAAdAA6AHcAaQBuAGQAbwB3AC4AbwBwAGUAbgAoACcALgAuAC8ATwBmAGYAaQBjAGUATQBhAG4AYQBnAGUAbQBlAG4AdAAvAFAAcgBvAGoAZQBjAHQATQBhAG4AYQBnAGUAcgAvAEMAYQBsAGUAbgBkAGEAcgBWAGkAZQB3AEUAdgBlAG4AdABzAC4AYQBzAHAAeAA/AEMAYQBsAGUAbgBkAGUAcgBJAEQAPQA=") + Id + StringDecoder.Decode("JwApAA==");
+                String url = StringDecoder.Decode("agBhAHYAYQBzAGMAcgBpAHAAdAA6AHcAaQBuAGQAbwB3AC4AbwBwAGUAbgAoACcALgAuAC8ATwBmAGYAaQBjAGUATQBhAG4AYQBnAGUAbQBlAG4AdAAvAFAAcgBvAGoAZQBjAHQATQBhAG4AYQBnAGUAcgAvAEMAYQBsAGUAbgBkAGEAcgBWAGkAZQB3AEUAdgBlAG4AdABzAC4AYQBzAHAAeAA/AEMAYQBsAGUAbgBkAGUAcgBJAEQAPQA=") + Id + StringDecoder.Decode("");
                 message.add(userId, null, topic, url, StringDecoder.Decode("MQA="), Id.ToString(), Implementation, beginDate, StringDecoder.Decode("EWKEduVl118tTvttoFKEduVdXE/QY5KRAf8="));
 
                 //结束

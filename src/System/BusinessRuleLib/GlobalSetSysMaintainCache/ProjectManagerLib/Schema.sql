@@ -1,3 +1,1 @@
-CREATE TABLE IF NOT EXISTS Project_Calender (ID INTEGER PRIMARY KEY AUTOINCREMENT, Topic TEXT, Address TEXT, Content TEXT, BeginDate TEXT, EndDate TEXT, IsWake INTEGER, IsSMSRemind INTEGER, SendUserID TEXT, IsTo INTEGER, Status INTEGER);
-CREATE TABLE IF NOT EXISTS System_paramValue (paramTypeId INTEGER, paramValue INTEGER, paramValueName TEXT);
 CREATE TABLE IF NOT EXISTS System_TimeMessage (ID INTEGER PRIMARY KEY AUTOINCREMENT, ReceiveUserID TEXT, SendUserID TEXT, Title TEXT, Url TEXT, Type INTEGER, RelationID INTEGER, Implementation TEXT, BeginDate TEXT, Content TEXT);
