@@ -39,8 +39,8 @@ public class CalendarTests
 
         calendar.add("Lunch", "", "", "2026-12-01 12:00", "2026-12-01 13:00", "", "1", "u2", "0");
         calendar.add("Dinner", "", "", "2026-12-01 18:00", "2026-12-01 19:00", "", "1", "u2", "0", "1");
-        Assert.Equal(new[] { "u2 2026-12-01 12:00", "u2 2026-12-01 12:00" }, Reminders("Lunch"));
-        Assert.Equal(new[] { "u2 2026-12-01 18:00", "u2 2026-12-01 18:00" }, Reminders("Dinner"));
+        Assert.Equal(new[] { "u2 2026-12-01 12:00", "u2 2026-12-01 13:00" }, Reminders("Lunch"));
+        Assert.Equal(new[] { "u2 2026-12-01 18:00", "u2 2026-12-01 19:00" }, Reminders("Dinner"));
     }
 
     [Fact]
@@ -52,5 +52,8 @@ public class CalendarTests
 
         Assert.Equal(new[] { "u1 2026-12-02 13:30", "u1 2026-12-02 14:30" }, Reminders("Meeting moved"));
         Assert.Empty(Reminders("Meeting"));
+
+        calendar.update("Meeting moved", "Room 5", "Plan", "2026-12-03 14:00", "2026-12-03 15:00", "", "1", "u1", "0", "2", id.ToString(), id.ToString());
+        Assert.Equal(new[] { "u1 2026-12-03 14:00", "u1 2026-12-03 15:00" }, Reminders("Meeting moved"));
     }
 }

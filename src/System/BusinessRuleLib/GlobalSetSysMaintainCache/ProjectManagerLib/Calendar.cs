@@ -78,6 +78,7 @@ namespace ProjectManagerLib
                 message.add(userId, null, topic, url, StringDecoder.Decode("MQA="), Id.ToString(), Implementation, beginDate, StringDecoder.Decode("EWKEduVl118tTvttoFKEduVdXE/QY5KRAf8="));
 
                 //结束
+                Implementation = endDate;
                 if (!toTime.Equals("") && toTime.Length < 6)
                 {
                     DateTime endDates = PublicFuction.CStrToDate(endDate);
@@ -113,6 +114,7 @@ namespace ProjectManagerLib
                 message.add(userId, null, topic, url, StringDecoder.Decode("MQA="), Id.ToString(), Implementation, beginDate, StringDecoder.Decode("EWKEduVl118tTvttoFKEduVdXE/QY5KRAf8="));
 
                 //结束
+                Implementation = endDate;
                 if (!toTime.Equals("") && toTime.Length < 6)
                 {
                     DateTime endDates = PublicFuction.CStrToDate(endDate);
@@ -155,6 +157,7 @@ namespace ProjectManagerLib
                 }
                message.update(null, topic, Implementation, beginDate, StringDecoder.Decode("EWKEduVl118tTvttoFKEduVdXE/QY5KRAf/uTzlljk4=") + DateTime.Now.ToString(), StringDecoder.Decode("MQA="), CalenderId);
                 //结束
+                Implementation = endDate;
                 if (!toTime.Equals("") && toTime.Length < 6)
                 {
                     DateTime endDates = PublicFuction.CStrToDate(endDate);
